@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GameEscapeButton : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+    }
+}
