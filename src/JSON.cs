@@ -709,14 +709,15 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 
 	JSONType type;
 	/// <summary>
-	/// Every field sits at offset 0. Only the one that matches the type tag holds a valid value.
+	/// The references share offset 0 and the two value fields share offset 8, past any reference.
+	/// Only the one that matches the type tag holds a valid value.
 	/// </summary>
 	[StructLayout(LayoutKind.Explicit)]
 	struct Data
 	{
-		[FieldOffset(0)]
+		[FieldOffset(8)]
 		public int i;
-		[FieldOffset(0)]
+		[FieldOffset(8)]
 		public float f;
 		[FieldOffset(0)]
 		public string s;

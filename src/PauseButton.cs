@@ -60,11 +60,11 @@ public class PauseButton : MonoBehaviour
             {
                 if (child.name != "Background")
                 {
-                    DalrilinAnimate.Fade(child.GetComponent<tk2dSprite>(), 0.0f, 1.0f, CurveType.Smooth, 0.5f);
+                    DalrilinAnimate.Fade(child.GetComponent<tk2dSprite>(), 0.0f, 1.0f, CurveType.Smooth, 0.5f, true);
                 }
                 if (child.name == "Background")
                 {
-                    DalrilinAnimate.Fade(child.GetComponent<tk2dSprite>(), 0.0f, 0.7f, CurveType.Smooth, 0.5f);
+                    DalrilinAnimate.Fade(child.GetComponent<tk2dSprite>(), 0.0f, 0.7f, CurveType.Smooth, 0.5f, true);
                 }
             }
         }
@@ -74,7 +74,7 @@ public class PauseButton : MonoBehaviour
             Transform child = PauseMenu.GetChild(i);
             if (child.GetComponent<tk2dTextMesh>() != null)
             {
-                DalrilinAnimate.Fade(child.GetComponent<tk2dTextMesh>(), 0.0f, 1.0f, CurveType.Smooth, 0.5f);
+                DalrilinAnimate.Fade(child.GetComponent<tk2dTextMesh>(), 0.0f, 1.0f, CurveType.Smooth, 0.5f, true);
             }
         }
     }
