@@ -157,8 +157,7 @@ public class DalrilinAudio : SingletonBehaviour<DalrilinAudio>
     }
 
     /// <summary>
-    /// One-shot sounds are not added to sourcesSound, so later Sound or SoundVolume changes never
-    /// reach them.
+    /// The source is tracked in sourcesSound, so later Sound or SoundVolume changes reach it.
     /// </summary>
     public static AudioSource Play(GameObject gameObject, AudioClip clip, bool loop = false)
     {
@@ -175,6 +174,8 @@ public class DalrilinAudio : SingletonBehaviour<DalrilinAudio>
         audioSource.volume = SoundVolume;
         audioSource.loop = loop;
         audioSource.Play();
+
+        Instance.sourcesSound.Add(audioSource);
 
         if (!loop)
         {

@@ -85,12 +85,10 @@ internal static class DebugExt
         // pixels per meter. At 100 px/m, each head line is 0.45 units long.
         float scale = 45 / tk2dCamera.Instance.CameraSettings.orthographicPixelsPerMeter;
         
-        Debug.DrawLine(from, to, color);
+        Debug.DrawLine(from, to, color, duration);
         float a = Mathf.Atan2(to.y - from.y, to.x - from.x);
         // The head lines are tilted 0.25 radians to either side of the shaft direction.
         float a1 = a + 0.25f; float a2 = a - 0.25f;
-        // Only the head lines use the duration argument. The shaft passes none and shows for one
-        // frame.
         Debug.DrawLine(to, to - new Vector3(Mathf.Cos(a1) * scale, Mathf.Sin(a1) * scale), color, duration);
         Debug.DrawLine(to, to - new Vector3(Mathf.Cos(a2) * scale, Mathf.Sin(a2) * scale), color, duration);
     }

@@ -125,22 +125,20 @@ public class LevelEnd : MonoBehaviour
 		switch(combo)
 		{
 		case 3:
-			    // The bar is set from the score before this combo is added, so it trails by one
-			    // match.
-			    SetScoreBar(currentScore);
 				currentScore += 5 * scoreAmp;		
+				SetScoreBar(currentScore);
 				totalScore.text = currentScore.ToString();			
 				break;
 		case 4: 
-				SetScoreBar(currentScore);
 				currentScore += 10 * scoreAmp;			
+				SetScoreBar(currentScore);
 				totalScore.text = currentScore.ToString();			
 				break;
 		default:   
 				if (combo > 4)
 				{
-					SetScoreBar(currentScore);
 					currentScore += (50 * scoreAmp);
+					SetScoreBar(currentScore);
 					totalScore.text = currentScore.ToString();
 				}
 			break;

@@ -128,4 +128,16 @@ public class GameTests : GameTest
         Assert.Equal(48, GameObject.Find("/Game/Fruits").transform.childCount);
         Assert.False(HasRun());
     }
+
+    [Fact]
+    public void TheScoreBarShowsTheScoreWithTheMatchJustMade()
+    {
+        Play();
+        LevelEnd levelEnd = Find<LevelEnd>("/Game/Board");
+        int score = int.Parse(Find<tk2dTextMesh>("/Game/TotalScore").text);
+
+        levelEnd.AddScore(4);
+
+        Assert.Equal((score + 10) / 100f, Find<tk2dClippedSprite>("/Game/ScoreBar").clipTopRight.x, 4);
+    }
 }

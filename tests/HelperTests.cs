@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -41,5 +43,53 @@ public class HelperTests
         Time.timeScale = 1f;
         Player.Run(0.5f);
         Assert.Equal(new Vector3(100, 50, 0), target.localPosition);
+    }
+
+    [Fact]
+    public void SoundSettingsReachALoopingSound()
+    {
+        var clip = new AudioClip { name = "pop", length = 1f };
+        new GameObject("Audio").AddComponent<DalrilinAudio>().listSound.Add(clip);
+        DalrilinAudio.Sound = true;
+
+        AudioSource source = DalrilinAudio.Play(clip, true);
+        DalrilinAudio.Sound = false;
+        DalrilinAudio.SoundVolume = 0.3f;
+
+        Assert.True(source.isPlaying);
+        Assert.True(source.mute);
+        Assert.Equal(0.3f, source.volume);
+    }
+
+    [Fact]
+    public void AnArrowDrawnForAWhileKeepsItsShaft()
+    {
+        new GameObject("Camera").AddComponent<tk2dCamera>().CameraSettings.orthographicPixelsPerMeter = 100;
+
+        string[] lines = Output(() => DebugExt.DrawArrow(Vector3.zero, new Vector3(10, 0, 0), Color.black, 2f));
+
+        Assert.Equal(3, lines.Length);
+        Assert.StartsWith("DrawLine (0, 0, 0) (10, 0, 0) ", lines[0]);
+        Assert.All(lines, line => Assert.EndsWith(" 2s", line));
+        Assert.StartsWith("DrawLine (10, 0, 0) (9.56, -0.11, 0) ", lines[1]);
+    }
+
+    /// <summary>
+    /// The lines that an action prints (the Debug stand-in prints each line).
+    /// </summary>
+    internal static string[] Output(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
     }
 }
