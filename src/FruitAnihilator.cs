@@ -114,9 +114,10 @@ public class FruitAnihilator : MonoBehaviour {
                 return;
             }
         }
-        // The scramble check runs before swaps are re-enabled.
-        CheckForScramble();
+        // Swaps are re-enabled before the scramble check, so the refill of a scrambled board
+        // blocks them again until its own passes find no line.
         allowSwap = true;
+        CheckForScramble();
     }
 
     public void CheckForScramble()
