@@ -149,11 +149,13 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 		{
 			if (this.type == JSONType.Array)
 			{
+				// The list is kept aside first: the dictionary takes its place in the data union.
+				List<JSON> a = this.data.a;
 				this.type = JSONType.Object;
 				this.data.o = new Dictionary<string, JSON>();
-				for (int i = 0; i < this.data.a.Count; i++)
+				for (int i = 0; i < a.Count; i++)
 				{
-					this.data.o.Add(i.ToString(), this.data.a[i]);
+					this.data.o.Add(i.ToString(), a[i]);
 				}
 				SetToObject(key, value);
 			}

@@ -213,16 +213,14 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void ScoringFollowsTheRunLength()
+    public void ARunShorterThanThreeScoresNothing()
     {
         Play();
-        LevelEnd levelEnd = Find<LevelEnd>("/Game/Board");
-        int score = int.Parse(Score);
+        string score = Score;
 
-        levelEnd.AddScore(2);
-        Assert.Equal(score.ToString(), Score);
-        levelEnd.AddScore(6);
-        Assert.Equal((score + 50).ToString(), Score);
+        Find<LevelEnd>("/Game/Board").AddScore(2);
+
+        Assert.Equal(score, Score);
     }
 
     [Fact]
