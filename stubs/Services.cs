@@ -91,7 +91,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -143,8 +142,8 @@ namespace UnityEngine
             this.direction = direction;
         }
 
-        public Vector3 origin { get; private set; }
-        public Vector3 direction { get; private set; }
+        internal Vector3 origin { get; private set; }
+        internal Vector3 direction { get; private set; }
     }
 
     public struct RaycastHit

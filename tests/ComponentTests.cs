@@ -399,15 +399,9 @@ public class ComponentTests
     {
         Transform t = new GameObject("Blink").transform;
         t.gameObject.AddComponent<Blink>();
-        float min = 1f, max = 1f;
-        for (int i = 0; i < 90; i++)
-        {
-            Player.Frame();
-            min = Math.Min(min, t.localScale.x);
-            max = Math.Max(max, t.localScale.x);
-        }
-        Assert.InRange(max, 1.5f, 1.54f);
-        Assert.InRange(min, 0.76f, 0.8f);
+        float[] range = HelperTests.Pulse(t, 90);
+        Assert.InRange(range[0], 0.76f, 0.8f);
+        Assert.InRange(range[1], 1.5f, 1.54f);
         Assert.Equal(t.localScale.x, t.localScale.y);
         Assert.Equal(1f, t.localScale.z);
     }

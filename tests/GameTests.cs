@@ -233,15 +233,9 @@ public class GameTests : GameTest
         Host.Click("/Game/Grid/00");
         Assert.True(SwapFruits.SwapHappen);
         Assert.Equal(new Vector3(first.position.x, first.position.y, -10f), cursor.position);
-        float min = 1f, max = 1f;
-        for (int i = 0; i < 60; i++)
-        {
-            Player.Frame();
-            min = Math.Min(min, cursor.localScale.x);
-            max = Math.Max(max, cursor.localScale.x);
-        }
-        Assert.InRange(min, 0.85f, 0.9f);
-        Assert.InRange(max, 1.1f, 1.15f);
+        float[] range = HelperTests.Pulse(cursor, 60);
+        Assert.InRange(range[0], 0.85f, 0.9f);
+        Assert.InRange(range[1], 1.1f, 1.15f);
 
         Host.Click("/Game/Grid/01");
         Assert.False(Anihilator.allowSwap);

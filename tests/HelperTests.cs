@@ -375,6 +375,21 @@ public class HelperTests
     }
 
     /// <summary>
+    /// The least and greatest x scale of a pulsing object over some frames.
+    /// </summary>
+    internal static float[] Pulse(Transform t, int frames)
+    {
+        float[] range = { 1f, 1f };
+        for (int i = 0; i < frames; i++)
+        {
+            Player.Frame();
+            range[0] = Math.Min(range[0], t.localScale.x);
+            range[1] = Math.Max(range[1], t.localScale.x);
+        }
+        return range;
+    }
+
+    /// <summary>
     /// The lines that an action prints (the Debug stand-in prints each line).
     /// </summary>
     internal static string[] Output(Action action)
