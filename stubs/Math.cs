@@ -156,9 +156,13 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A translation and scale, as Transform builds them (rotation is not applied).
+    /// </summary>
     public struct Matrix4x4
     {
-        private float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
+        private Vector3 translation;
+        private Vector3 scale;
 
         public static Matrix4x4 identity
         {
@@ -167,29 +171,22 @@ namespace UnityEngine
 
         internal static Matrix4x4 TranslateScale(Vector3 t, Vector3 s)
         {
-            return new Matrix4x4 { m00 = s.x, m11 = s.y, m22 = s.z, m03 = t.x, m13 = t.y, m23 = t.z, m33 = 1 };
+            return new Matrix4x4 { translation = t, scale = s };
         }
 
         internal Vector3 Scale
         {
-            get { return new Vector3(m00, m11, m22); }
+            get { return scale; }
         }
 
         public Vector3 MultiplyPoint(Vector3 v)
         {
-            float w = m30 * v.x + m31 * v.y + m32 * v.z + m33;
-            return new Vector3(
-                (m00 * v.x + m01 * v.y + m02 * v.z + m03) / w,
-                (m10 * v.x + m11 * v.y + m12 * v.z + m13) / w,
-                (m20 * v.x + m21 * v.y + m22 * v.z + m23) / w);
+            return new Vector3(scale.x * v.x + translation.x, scale.y * v.y + translation.y, scale.z * v.z + translation.z);
         }
 
-        /// <summary>
-        /// The inverse of MultiplyPoint for a translation and scale matrix, as Transform builds.
-        /// </summary>
         internal Vector3 InversePoint(Vector3 v)
         {
-            return new Vector3((v.x - m03) / m00, (v.y - m13) / m11, (v.z - m23) / m22);
+            return new Vector3((v.x - translation.x) / scale.x, (v.y - translation.y) / scale.y, (v.z - translation.z) / scale.z);
         }
     }
 
