@@ -209,7 +209,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 	}
 
 	/// <summary>
-	/// Floats are formatted with the current culture.
+	/// Floats are formatted with the invariant culture, as Parse reads them.
 	/// </summary>
 	public static string Stringify (JSON json)
 	{
@@ -223,7 +223,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 		}
 		else if (json.type == JSONType.Float)
 		{
-			return json.data.f.ToString();
+			return json.data.f.ToString(CultureInfo.InvariantCulture);
 		}
 		else if (json.type == JSONType.String)
 		{
@@ -252,7 +252,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 				foreach (var element in json.data.o)
 				{
 					sb.Append("\"");
-					sb.Append(element.Key);
+					sb.Append(EscapeString(element.Key));
 					sb.Append("\" : ");
 					sb.Append(Stringify(element.Value));
 					sb.Append(", ");
@@ -331,7 +331,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 				token += text[at];
 				at++;
 			}
-			while (text[at] >= (int)'0' && text[at] <= (int)'9');
+			while (at < text.Length && text[at] >= (int)'0' && text[at] <= (int)'9');
 		}
 		else if (text[at] == '0')
 		{
@@ -342,16 +342,15 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 		{
 			throw new JSON.Exception("Unexpected '" + text[at] + "'.", at);
 		}
-		if (text[at] == '.')
+		if (at < text.Length && text[at] == '.')
 		{
 			do
 			{
 				token += text[at];
 				at++;
 			}
-			while (text[at] >= (int)'0' && text[at] <= (int)'9');
-			// float.Parse uses the current culture.
-			return float.Parse(token);
+			while (at < text.Length && text[at] >= (int)'0' && text[at] <= (int)'9');
+			return float.Parse(token, CultureInfo.InvariantCulture);
 		}
 		return int.Parse(token);
 	}
@@ -445,7 +444,8 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 			case 'u':
 				int characterCode = int.Parse(text.Substring(at + 1, 4), System.Globalization.NumberStyles.HexNumber);
 				at += 4;
-				return char.ConvertFromUtf32(characterCode);
+				// A surrogate pair comes as two escapes, one code unit each.
+				return ((char)characterCode).ToString();
 		}
 
 		throw new JSON.Exception("Unrecognized escape character '" + text[at] + "'", at);
@@ -644,7 +644,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 
 	JSON GetFromArray (int ix)
 	{
-		if (ix < this.data.a.Count)
+		if (ix >= 0 && ix < this.data.a.Count)
 		{
 			return this.data.a[ix];
 		}

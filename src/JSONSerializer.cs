@@ -85,7 +85,7 @@ public class JSONSerializer
 		}
 		else if (type == typeof(double))
 		{
-			j = (JSON)((double)o + string.Empty);
+			j = (JSON)((double)o).ToString("R", System.Globalization.CultureInfo.InvariantCulture);
 		}
 		else if (type == typeof(string))
 		{
@@ -142,7 +142,7 @@ public class JSONSerializer
 				PropertyInfo[] properties = type.GetProperties();
 				for (int i = 0; i < properties.Length; i++)
 				{
-					if (properties[i].CanRead)
+					if (properties[i].CanRead && properties[i].GetIndexParameters().Length == 0)
 					{
 						if (properties[i].CanWrite || this.SerializeReadOnlyProperties)
 						{
@@ -213,7 +213,7 @@ public class JSONSerializer
 		}
 		else if (type == typeof(double))
 		{
-			return double.Parse((string)json);
+			return double.Parse((string)json, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		else if (type == typeof(string))
 		{
@@ -272,16 +272,17 @@ public class JSONSerializer
 		else
 		{
 			object o = Activator.CreateInstance(type);
-			FieldInfo[] fields = type.GetFields();
+			FieldInfo[] fields = type.GetFields(BindingFlags.Public | BindingFlags.Instance);
 			for (int i = 0; i < fields.Length; i++)
 			{
 				fields[i].SetValue(o, Deserialize(json[fields[i].Name], fields[i].FieldType));
 			}
-			// Writable properties are always read back, whether or not SerializeProperties is set.
-			PropertyInfo[] properties = type.GetProperties();
+			// Writable properties are read back only when SerializeProperties is set, as Serialize
+			// writes them only then; indexers are left out.
+			PropertyInfo[] properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance);
 			for (int i = 0; i < properties.Length; i++)
 			{
-				if (properties[i].CanWrite)
+				if (properties[i].CanWrite && this.SerializeProperties && properties[i].GetIndexParameters().Length == 0)
 				{
 					properties[i].SetValue(o, Deserialize(json[properties[i].Name], properties[i].PropertyType), null);
 				}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -29,6 +30,15 @@ public class HelperTests
         Assert.True((bool)json["cells"][2]["ok"]);
         Assert.Equal(JSON.Stringify(json), JSON.Stringify(JSON.Parse(JSON.Stringify(json))));
         Assert.Equal("[ 1, 2, { \"ok\" : true } ]", JSON.Stringify(json["cells"]));
+
+        Assert.Equal(12, (int)JSON.Parse("12"));
+        Assert.Equal(-0.5f, (float)JSON.Parse("-0.5"));
+        Assert.Equal("\U0001F34E", (string)JSON.Parse("\"\\ud83c\\udf4e\""));
+        InCommaCulture(() =>
+        {
+            Assert.Equal(0.5f, (float)JSON.Parse("[0.5]")[0]);
+            Assert.Equal("0.5", JSON.Stringify(0.5f));
+        });
     }
 
     [Fact]
@@ -145,8 +155,11 @@ public class HelperTests
         public List<string> list;
         public Dictionary<string, int> map;
         public Sample inner;
+        public const int Limit = 3;
         public int Property { get; set; }
+        public int Preset { get; set; } = 4;
         public int ReadOnly { get { return 7; } }
+        public int this[int n] { get { return n; } set { } }
     }
 
     [Fact]
@@ -178,6 +191,10 @@ public class HelperTests
         Assert.Equal(3, copy.inner.i);
         Assert.Null(copy.inner.list);
         Assert.Equal(0, copy.Property);
+        Assert.Equal(4, copy.Preset);
+        InCommaCulture(() => Assert.Equal(0.1, ((Sample)serializer.Deserialize(json, typeof(Sample))).d));
+        InCommaCulture(() => json = JSON.Parse(JSON.Stringify(serializer.Serialize(sample))));
+        Assert.Equal(0.1, ((Sample)serializer.Deserialize(json, typeof(Sample))).d);
 
         serializer.SerializeProperties = true;
         Assert.Equal(8, (int)serializer.Serialize(sample)["Property"]);
@@ -387,6 +404,26 @@ public class HelperTests
             range[1] = Math.Max(range[1], t.localScale.x);
         }
         return range;
+    }
+
+    /// <summary>
+    /// Runs an action under a culture that writes decimals with a comma and groups with a period.
+    /// </summary>
+    private static void InCommaCulture(Action action)
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            action();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     /// <summary>
