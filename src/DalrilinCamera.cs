@@ -11,7 +11,11 @@ public class DalrilinCamera : MonoBehaviour
     private void Awake()
     {
         // A camera whose root name contains "Dalrilin" takes priority: it replaces any camera
-        // registered earlier, and later Dalrilin cameras destroy themselves.
+        // registered earlier, and later Dalrilin cameras destroy themselves while it lives.
+        if (main == null)
+        {
+            isMainFound = false;
+        }
         if (transform.root.name.Contains("Dalrilin"))
         {
             if (isMainFound)

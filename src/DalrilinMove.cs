@@ -25,8 +25,8 @@ public class DalrilinMove : MonoBehaviour {
 
 		//Z座標を無視するかどうか
 		if (ignoreZ) {
-			from.z = transform.localPosition.z;
-			to.z = transform.localPosition.z;
+			from.z = target.localPosition.z;
+			to.z = target.localPosition.z;
 		}
 
 		// The coroutine runs on this component, not on target, so disabling this object stops the

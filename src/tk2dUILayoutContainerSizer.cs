@@ -68,7 +68,7 @@ public class tk2dUILayoutContainerSizer : tk2dUILayoutContainer
 		// Layout
 		Vector3 start = Vector3.zero, end = Vector3.zero;
 		float accum = 0.0f;
-		Matrix4x4 parentInvMatrix = transform.localToWorldMatrix;
+		Matrix4x4 parentInvMatrix = transform.worldToLocalMatrix;
 		if (horizontal == true) 
 		{
 			// Starts from both margins and the gaps between items; each item's length is added

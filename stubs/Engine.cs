@@ -275,6 +275,11 @@ namespace UnityEngine
             }
         }
 
+        public Matrix4x4 worldToLocalMatrix
+        {
+            get { return localToWorldMatrix.Inverse; }
+        }
+
         public Transform GetChild(int index)
         {
             return children[index];

@@ -184,6 +184,11 @@ namespace UnityEngine
             return new Vector3(scale.x * v.x + translation.x, scale.y * v.y + translation.y, scale.z * v.z + translation.z);
         }
 
+        internal Matrix4x4 Inverse
+        {
+            get { return TranslateScale(InversePoint(Vector3.zero), new Vector3(1 / scale.x, 1 / scale.y, 1 / scale.z)); }
+        }
+
         internal Vector3 InversePoint(Vector3 v)
         {
             return new Vector3((v.x - translation.x) / scale.x, (v.y - translation.y) / scale.y, (v.z - translation.z) / scale.z);

@@ -260,6 +260,13 @@ public class ComponentTests
         Assert.True(second == null);
         Assert.Equal(new[] { "Warning: More than one Dalrilin Main Camera found. Using the first enabled." }, output);
         Assert.Single(Resources.FindObjectsOfTypeAll<Camera>());
+
+        UnityEngine.Object.Destroy(dalrilin.gameObject);
+        Player.Frame();
+        Camera next = NewCamera("Dalrilin", "Camera");
+        Player.Frame();
+        Assert.True(next != null);
+        Assert.Same(next, DalrilinCamera.main);
     }
 
     [Theory]
@@ -320,6 +327,11 @@ public class ComponentTests
         AssertBounds(items[2], 75, 5, 77.5f, 45);
         AssertBounds(items[3], 87.5f, 5, 95, 45);
         Assert.Equal(new Vector2(100, 50), sizer.innerSize);
+
+        sizer.transform.position = new Vector3(300, 200, 0);
+        sizer.SetBounds(new Vector3(300, 200), new Vector3(400, 250));
+        AssertBounds(items[0], 5, 5, 25, 45);
+        AssertBounds(items[3], 87.5f, 5, 95, 45);
     }
 
     [Fact]

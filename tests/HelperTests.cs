@@ -57,6 +57,11 @@ public class HelperTests
         Time.timeScale = 1f;
         Player.Run(0.5f);
         Assert.Equal(new Vector3(100, 50, 0), target.localPosition);
+
+        Transform other = new GameObject("other").transform;
+        other.localPosition = new Vector3(0, 0, 5);
+        target.GetComponent<DalrilinMove>().BeginMove(other, Vector3.zero, new Vector3(10, 0, 0), CurveType.Linear, 0f, true, false);
+        Assert.Equal(new Vector3(10, 0, 5), other.localPosition);
     }
 
     [Fact]
