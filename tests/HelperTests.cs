@@ -247,6 +247,19 @@ public class HelperTests
         Assert.Equal(86400, DateTimeExt.FromUnixTime(86400).ToUnixTime());
         Assert.InRange(DateTimeExt.Timestamp - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -1, 1);
         Assert.Equal(new DateTime(1970, 1, 2, 0, 0, 0, DateTimeKind.Utc), DateTimeExt.FromUnixTime(86400).ToUniversalTime());
+        // Singapore's offset was 7:30 in 1970 and is 8:00 now.
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Asia/Singapore");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            Assert.InRange(DateTimeExt.Timestamp - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -1, 1);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
 
         Assert.Equal(new[] { "x", "x", "x" }, ArrayExt.Fill("x", 3));
         Assert.True(ArrayExt.ValueEquals(new[] { 1, 2 }, new[] { 1, 2 }));
