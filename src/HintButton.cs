@@ -44,7 +44,7 @@ public class HintButton : MonoBehaviour {
     private void hideHint()
     {
         // The cursor is parked 1200 units along x instead of being disabled.
-        Vector3 pos = hintCursor.position;
+        Vector3 pos = hintCursor.localPosition;
         pos.x += 1200.0f;
         hintCursor.localPosition = pos;
     }
@@ -98,10 +98,10 @@ public class HintButton : MonoBehaviour {
     /// </summary>
     private bool CheckCol(int row, int col, string type)
     {
-        // row+2 < 8 also keeps row+1 in range, and row-3 >= 0 keeps row-2 in range.
-        if (row + 2 < 8)
+        // row+1 and row-2 are the cells to fill; row+2 and row-3 are checked on their own.
+        if (row + 1 < 8)
         {
-            if (fruitSpawner.fruits[row + 2][col].GetComponent<Fruit>().type == type)
+            if (row + 2 < 8 && fruitSpawner.fruits[row + 2][col].GetComponent<Fruit>().type == type)
             {
                 showHint(fruitSpawner.fruits[row + 1][col].position);
                 return true;
@@ -124,9 +124,9 @@ public class HintButton : MonoBehaviour {
             }
         }
 
-        if (row - 3 >= 0)
+        if (row - 2 >= 0)
         {
-            if (fruitSpawner.fruits[row - 3][col].GetComponent<Fruit>().type == type)
+            if (row - 3 >= 0 && fruitSpawner.fruits[row - 3][col].GetComponent<Fruit>().type == type)
             {
                 showHint(fruitSpawner.fruits[row - 2][col].position);
                 return true;
@@ -157,9 +157,9 @@ public class HintButton : MonoBehaviour {
     /// </summary>
     private bool CheckRow(int row, int col, string type)
     {
-        if (col + 2 < 6)
+        if (col + 1 < 6)
         {
-            if (fruitSpawner.fruits[row][col + 2].GetComponent<Fruit>().type == type)
+            if (col + 2 < 6 && fruitSpawner.fruits[row][col + 2].GetComponent<Fruit>().type == type)
             {
                 showHint(fruitSpawner.fruits[row][col + 1].position);
                 return true;
@@ -182,9 +182,9 @@ public class HintButton : MonoBehaviour {
             }
         }
 
-        if (col - 3 >= 0)
+        if (col - 2 >= 0)
         {
-            if (fruitSpawner.fruits[row][col - 3].GetComponent<Fruit>().type == type)
+            if (col - 3 >= 0 && fruitSpawner.fruits[row][col - 3].GetComponent<Fruit>().type == type)
             {
                 showHint(fruitSpawner.fruits[row][col - 2].position);
                 return true;

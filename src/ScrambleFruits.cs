@@ -72,18 +72,18 @@ public class ScrambleFruits : MonoBehaviour
 	{
 		bool check = false;
 		
-		if (row + 2 < 8)
+		if (row + 1 < 8)
 		{
-			if (fruitSpawner.fruits[row+2][col].GetComponent<Fruit>().type == type)
+			if (row + 2 < 8 && fruitSpawner.fruits[row+2][col].GetComponent<Fruit>().type == type)
 				check = true;
 			if (col + 1 < 6 && fruitSpawner.fruits[row+1][col+1].GetComponent<Fruit>().type == type)
 				check = true;
 			if (col - 1 >= 0 && fruitSpawner.fruits[row+1][col-1].GetComponent<Fruit>().type == type)
 				check = true;
 		}
-		if (row - 3 >= 0)
+		if (row - 2 >= 0)
 		{
-			if (fruitSpawner.fruits[row-3][col].GetComponent<Fruit>().type == type)
+			if (row - 3 >= 0 && fruitSpawner.fruits[row-3][col].GetComponent<Fruit>().type == type)
 				check = true;
 			if (col + 1 < 6 && fruitSpawner.fruits[row-2][col+1].GetComponent<Fruit>().type == type)	
 				check = true;
@@ -101,18 +101,18 @@ public class ScrambleFruits : MonoBehaviour
 	{
 		bool check = false;
 		
-		if (col + 2 < 6)
+		if (col + 1 < 6)
 		{
-			if (fruitSpawner.fruits[row][col+2].GetComponent<Fruit>().type == type)
+			if (col + 2 < 6 && fruitSpawner.fruits[row][col+2].GetComponent<Fruit>().type == type)
 				check = true;
 			if (row + 1 < 8 && fruitSpawner.fruits[row+1][col+1].GetComponent<Fruit>().type == type)
 				check = true;
 			if (row - 1 >= 0 && fruitSpawner.fruits[row-1][col+1].GetComponent<Fruit>().type == type)
 				check = true;
 		}
-		if (col - 3 >= 0)
+		if (col - 2 >= 0)
 		{
-			if (fruitSpawner.fruits[row][col-3].GetComponent<Fruit>().type == type)
+			if (col - 3 >= 0 && fruitSpawner.fruits[row][col-3].GetComponent<Fruit>().type == type)
 				check = true;
 			if (row + 1 < 8 && fruitSpawner.fruits[row+1][col-2].GetComponent<Fruit>().type == type)	
 				check = true;
