@@ -34,22 +34,22 @@ public class MenuQuitUI : MonoBehaviour
 
 	private void OnEnable()
 	{
-		yesButton.OnClick += ButtonYesOnEnable;
-		noButton.OnClick += ButtonNoOnEnable;
+		yesButton.OnClick += ButtonYesOnClick;
+		noButton.OnClick += ButtonNoOnClick;
 	}
 
 	private void OnDisable()
 	{
-		yesButton.OnClick -= ButtonYesOnEnable;
-		noButton.OnClick -= ButtonNoOnEnable;
+		yesButton.OnClick -= ButtonYesOnClick;
+		noButton.OnClick -= ButtonNoOnClick;
 	}
 
-	private void ButtonYesOnEnable()
+	private void ButtonYesOnClick()
 	{
 		Main.Load(null);
 	}
 
-	private void ButtonNoOnEnable()
+	private void ButtonNoOnClick()
 	{
 		HideQuitMenu();
 		shown = false;
