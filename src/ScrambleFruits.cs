@@ -8,12 +8,12 @@ public class ScrambleFruits : MonoBehaviour
 	public FruitSpawner fruitSpawner;
 	public Transform hintCursor;
 	
-	private bool timeToScrambleRows, timeToScrambleCols;
+	private bool moveInRows, moveInCols;
 	
 	private void Start()
 	{
-		timeToScrambleRows = true;
-		timeToScrambleCols = true;
+		moveInRows = true;
+		moveInCols = true;
 	}
 	
 	/// <summary>
@@ -22,8 +22,8 @@ public class ScrambleFruits : MonoBehaviour
 	/// </summary>
 	public void CheckForScramble()
 	{
-		timeToScrambleRows = false;
-		timeToScrambleCols = false;
+		moveInRows = false;
+		moveInCols = false;
 		
 		int row, col;
 		string type;
@@ -38,7 +38,7 @@ public class ScrambleFruits : MonoBehaviour
 				if (fruitSpawner.fruits[row][col].GetComponent<Fruit>().type == type)
 				{
 					if (CheckRow(row,col,type))
-						timeToScrambleRows = true;
+						moveInRows = true;
 				}
 				
 				type = fruitSpawner.fruits[row][col].GetComponent<Fruit>().type;
@@ -54,14 +54,14 @@ public class ScrambleFruits : MonoBehaviour
 				if (fruitSpawner.fruits[row][col].GetComponent<Fruit>().type == type)
 				{
 					if (CheckCol(row,col,type))
-						timeToScrambleCols = true;
+						moveInCols = true;
 				}
 				
 				type = fruitSpawner.fruits[row][col].GetComponent<Fruit>().type;
 			}
 		}
 		
-		if (!timeToScrambleRows && !timeToScrambleCols)Scramble();	
+		if (!moveInRows && !moveInCols)Scramble();	
 	}
 	
 	/// <summary>
