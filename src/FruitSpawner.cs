@@ -41,21 +41,21 @@ public class FruitSpawner : MonoBehaviour
         }
         else
         {
-            // destroyedFruits ends as the lowest empty row above the first fruit, or -1 if the top
+            // lowestEmptyRow ends as the lowest empty row above the first fruit, or -1 if the top
             // cell is filled. This relies on gaps existing only at the top, which the shifts
             // guarantee.
             for (int i = 0; i < 6; i++)
             {
-                int destroyedFruits = -1;
+                int lowestEmptyRow = -1;
                 for (int j = 0; j < 8; j++)
                 {
                     if (fruits[j][i] != null)
                         break;
-                    destroyedFruits = j;
+                    lowestEmptyRow = j;
                 }
 
-                if (destroyedFruits != -1)
-                    SpawnColon(i, destroyedFruits);
+                if (lowestEmptyRow != -1)
+                    SpawnColumn(i, lowestEmptyRow);
             }
             Invoke("DestroyFruits", 0.5f);
         }
@@ -66,7 +66,7 @@ public class FruitSpawner : MonoBehaviour
     {
         for (int i = 0; i < 6; i++)
         {
-            SpawnColon(i, 7);
+            SpawnColumn(i, 7);
         }
     }
 
@@ -74,7 +74,7 @@ public class FruitSpawner : MonoBehaviour
     /// Rows row..0 are created with start heights 700, 810, 920 and so on, so each column falls in
     /// order. For example, row=2 puts row 2 at y 700 and row 0 at 920.
     /// </summary>
-    public void SpawnColon(int col, int row)
+    public void SpawnColumn(int col, int row)
     {
         float spawnHeight = 700;
 
@@ -85,7 +85,7 @@ public class FruitSpawner : MonoBehaviour
 
             fruits[i][col] = fruit;
 
-            Vector3 pos = (Grid.FindChild(row.ToString() + col.ToString())).position;
+            Vector3 pos = Grid.FindChild(row.ToString() + col.ToString()).position;
             pos.y = spawnHeight;
             pos.z = -3f;
             spawnHeight += 110;
@@ -95,9 +95,9 @@ public class FruitSpawner : MonoBehaviour
 
         for (int i = row; i >= 0; i--)
         {
-            Vector3 destPost = Grid.FindChild(i.ToString() + col.ToString()).position;
-            destPost.z = -3f;
-            DalrilinAnimate.Move(fruits[i][col], fruits[i][col].position, destPost, CurveType.Smooth, 0.4f,true,false);
+            Vector3 destPos = Grid.FindChild(i.ToString() + col.ToString()).position;
+            destPos.z = -3f;
+            DalrilinAnimate.Move(fruits[i][col], fruits[i][col].position, destPos, CurveType.Smooth, 0.4f,true,false);
         }
     }
 
@@ -107,7 +107,7 @@ public class FruitSpawner : MonoBehaviour
         // fruits may form lines, which the next DestroyFruits pass clears.
         int fruitIndex = Random.Range(0, 5);
 
-        Transform fruit = (FruitsPrototypes.GetChild(fruitIndex)).Clone();
+        Transform fruit = FruitsPrototypes.GetChild(fruitIndex).Clone();
 
         fruit.GetComponent<Fruit>().row = row;
         fruit.GetComponent<Fruit>().col = col;
