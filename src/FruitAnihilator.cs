@@ -218,7 +218,7 @@ public class FruitAnihilator : MonoBehaviour {
 
         if (type == 3)
         {
-            bonusToClone = (Good).Clone();
+            bonusToClone = Good.Clone();
             if (PlayerPrefs.GetInt("language") == 1)
             {
                 bonusToClone.GetComponent<tk2dTextMesh>().text = Localization.languages["GOOD"];   
@@ -227,7 +227,7 @@ public class FruitAnihilator : MonoBehaviour {
         }
         else
         {
-            bonusToClone = (Awesome).Clone();
+            bonusToClone = Awesome.Clone();
             if (PlayerPrefs.GetInt("language") == 1)
             {
                 bonusToClone.GetComponent<tk2dTextMesh>().text = Localization.languages["AWESOME"];   
