@@ -148,15 +148,15 @@ public class FruitAnihilator : MonoBehaviour {
             {
                 fruitSpawner.fruits[j + 1][i] = fruitSpawner.fruits[j][i];
                 fruitSpawner.fruits[j][i].GetComponent<Fruit>().row += 1;
-                Vector3 k = fruitSpawner.fruits[j + 1][i].position;
+                Vector3 start = fruitSpawner.fruits[j + 1][i].position;
                 int r = fruitSpawner.fruits[j + 1][i].GetComponent<Fruit>().row;
-                int ko = fruitSpawner.fruits[j + 1][i].GetComponent<Fruit>().col;
+                int c = fruitSpawner.fruits[j + 1][i].GetComponent<Fruit>().col;
                 // Cells are found by the name row digits followed by col digits, e.g. row 3 col 5
                 // gives "35". This only works because both are single digits.
-                Vector3 vec = GridToVectorPosition(r, ko);
-                vec.z = -3f;
-                k.z = -3f;
-                DalrilinAnimate.Move(fruitSpawner.fruits[j + 1][i], k, vec, CurveType.Smooth, 0.4f,false,false);
+                Vector3 dest = GridToVectorPosition(r, c);
+                dest.z = -3f;
+                start.z = -3f;
+                DalrilinAnimate.Move(fruitSpawner.fruits[j + 1][i], start, dest, CurveType.Smooth, 0.4f,false,false);
             }
             fruitSpawner.fruits[0][i] = null;
         }
@@ -166,8 +166,7 @@ public class FruitAnihilator : MonoBehaviour {
 
     private Vector3 GridToVectorPosition(int row, int col)
     {
-        Vector3 pos = Grid.FindChild(row.ToString() + col.ToString()).position;
-        return pos;
+        return Grid.FindChild(row.ToString() + col.ToString()).position;
     }
 
     private void DestroyCol(int colIndex, int lastRowIndex, int countOfElements)
@@ -190,14 +189,13 @@ public class FruitAnihilator : MonoBehaviour {
         {
             fruitSpawner.fruits[i + elementsCount][col] = fruitSpawner.fruits[i][col];
             fruitSpawner.fruits[i + elementsCount][col].GetComponent<Fruit>().row += elementsCount;
-            // This is the fruit's current position, used as the start of the move.
-            Vector3 dest = fruitSpawner.fruits[i][col].position;
+            Vector3 start = fruitSpawner.fruits[i][col].position;
             int r = fruitSpawner.fruits[i + elementsCount][col].GetComponent<Fruit>().row;
-            int k = fruitSpawner.fruits[i + elementsCount][col].GetComponent<Fruit>().col;
-            Vector3 vec = GridToVectorPosition(r, k);
-            vec.z = -3f;
+            int c = fruitSpawner.fruits[i + elementsCount][col].GetComponent<Fruit>().col;
+            Vector3 dest = GridToVectorPosition(r, c);
             dest.z = -3f;
-            DalrilinAnimate.Move(fruitSpawner.fruits[i][col], dest, vec, CurveType.Smooth, 0.4f,false,false);
+            start.z = -3f;
+            DalrilinAnimate.Move(fruitSpawner.fruits[i][col], start, dest, CurveType.Smooth, 0.4f,false,false);
         }
         for (int i = 0; i < elementsCount; i++)
         {
