@@ -155,8 +155,7 @@ public class SwapFruits : MonoBehaviour
 	private Vector3 GridToVectorPosition(int row, int col)
 	{
 		// Grid cells are children named by row then column digits, e.g. "35".
-		Vector3 pos = Grid.FindChild(row.ToString() + col.ToString()).position;
-		return pos;
+		return Grid.FindChild(row.ToString() + col.ToString()).position;
 	}
 	
 	private void AllowSwap()
