@@ -279,7 +279,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 		// null. Reaching the end of input yields Null.
 		for (; at < text.Length; at++)
 		{
-			if ((text[at] >= (int)'0' && text[at] <= (int)'9') || text[at] == '-')
+			if ((text[at] >= '0' && text[at] <= '9') || text[at] == '-')
 			{
 				return ParseNumber();
 			}
@@ -324,14 +324,14 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 			token += text[at];
 			at++;
 		}
-		if (text[at] >= (int)'1' && text[at] <= (int)'9')
+		if (text[at] >= '1' && text[at] <= '9')
 		{
 			do
 			{
 				token += text[at];
 				at++;
 			}
-			while (at < text.Length && text[at] >= (int)'0' && text[at] <= (int)'9');
+			while (at < text.Length && text[at] >= '0' && text[at] <= '9');
 		}
 		else if (text[at] == '0')
 		{
@@ -349,7 +349,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 				token += text[at];
 				at++;
 			}
-			while (at < text.Length && text[at] >= (int)'0' && text[at] <= (int)'9');
+			while (at < text.Length && text[at] >= '0' && text[at] <= '9');
 			return float.Parse(token, CultureInfo.InvariantCulture);
 		}
 		return int.Parse(token);
@@ -743,7 +743,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 	{
 		JSON json = new JSON();
 		json.type = JSONType.Int;
-		json.data.i = (int)value;
+		json.data.i = value;
 		return json;
 	}
 
@@ -762,7 +762,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 	{
 		JSON json = new JSON();
 		json.type = JSONType.Float;
-		json.data.f = (float)value;
+		json.data.f = value;
 		return json;
 	}
 
@@ -846,11 +846,11 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 	{
 		if (json.type == JSONType.Bool)
 		{
-			return (int)json.data.i;
+			return json.data.i;
 		}
 		else if (json.type == JSONType.Int)
 		{
-			return (int)json.data.i;
+			return json.data.i;
 		}
 		else if (json.type == JSONType.Float)
 		{
@@ -893,7 +893,7 @@ public class JSON : IEnumerable, IEnumerable<KeyValuePair<string, JSON>>
 		}
 		else if (json.type == JSONType.Float)
 		{
-			return (float)json.data.f;
+			return json.data.f;
 		}
 		else if (json.type == JSONType.String)
 		{
