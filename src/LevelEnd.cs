@@ -107,13 +107,11 @@ public class LevelEnd : MonoBehaviour
 	/// </summary>
 	private void SetScoreBar(int score)
 	{
-		float targetScore = this.targetScore - PlayerPrefs.GetInt("GamecurrentScore");
+		float needed = targetScore - PlayerPrefs.GetInt("GamecurrentScore");
 		
-		float score2 = (score - PlayerPrefs.GetInt("GamecurrentScore"));
+		float gained = score - PlayerPrefs.GetInt("GamecurrentScore");
 		
-		float scorebar = score2 / targetScore;
-		
-		ScoreBar.clipTopRight = new Vector2(scorebar,1);
+		ScoreBar.clipTopRight = new Vector2(gained / needed,1);
 	}
 	
 	/// <summary>
