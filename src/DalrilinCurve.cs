@@ -8,8 +8,7 @@ public static class DalrilinCurve {
     public static float Linear(float numerator, float denominator) {
         // A denominator of 0 gives NaN for 0/0, which Clamp01 does not turn into a number; the
         // coroutines avoid it because their loop never runs at duration 0.
-        float result = Mathf.Clamp01(numerator / denominator);
-        return result;
+        return Mathf.Clamp01(numerator / denominator);
     }
 
     public static float Acceleration(float numerator, float denominator) {
