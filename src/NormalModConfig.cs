@@ -18,8 +18,8 @@ public class NormalModConfig : MonoBehaviour
 		for (int i = 0; i < 101; i++)
 		{
 			// Target is (i+1)^1.5 * 100, e.g. level 3 gives sqrt(4)*400 = 800.
-			float xValue = Mathf.Sqrt(i + 1) * (100 * (i + 1));
-			levels.Add(i, (int)xValue);
+			float targetScore = Mathf.Sqrt(i + 1) * (100 * (i + 1));
+			levels.Add(i, (int)targetScore);
 		}
 		
 		initialized = true;
