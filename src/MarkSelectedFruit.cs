@@ -18,19 +18,19 @@ public class MarkSelectedFruit : MonoBehaviour
 	{
 		if (grow)
 		{
-			Vector3 temp = transform.localScale;
-			temp.x += Time.deltaTime;
-			temp.y += Time.deltaTime;
-			transform.localScale = temp;
+			Vector3 newScale = transform.localScale;
+			newScale.x += Time.deltaTime;
+			newScale.y += Time.deltaTime;
+			transform.localScale = newScale;
 			if (transform.localScale.x > 1.1f)
 				grow = !grow;
 		}
 		else	
 		{
-			Vector3 temp = transform.localScale;
-			temp.x -= Time.deltaTime;
-			temp.y -= Time.deltaTime;
-			transform.localScale = temp;
+			Vector3 newScale = transform.localScale;
+			newScale.x -= Time.deltaTime;
+			newScale.y -= Time.deltaTime;
+			transform.localScale = newScale;
 			if (transform.localScale.x < 0.9f)
 				grow = !grow;
 		}
