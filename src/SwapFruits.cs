@@ -21,7 +21,7 @@ public class SwapFruits : MonoBehaviour
 	/// <summary>
 	/// Static and shared by every fruit: true means a first fruit is already chosen.
 	/// </summary>
-	public static bool SwapHappen = false;
+	public static bool FirstFruitSelected = false;
 	
 	private void Awake()
 	{
@@ -42,9 +42,9 @@ public class SwapFruits : MonoBehaviour
 	{
 		if (!fruitAnihliator.allowSwap) return;
 		
-		if (!SwapHappen)
+		if (!FirstFruitSelected)
 		{
-			SwapHappen = true;
+			FirstFruitSelected = true;
 			SelectedFruit = transform;
 			firstSelected = transform;
 			cursor.GetComponent<MarkSelectedFruit>().Select(transform.position);
@@ -62,14 +62,14 @@ public class SwapFruits : MonoBehaviour
 				// AllowSwap after a swap back.
 				fruitAnihliator.allowSwap = false;
 				secondSelected = transform;
-				SwapHappen = false;
+				FirstFruitSelected = false;
 				Swap();
 				SelectedFruit = null;
 				cursor.GetComponent<MarkSelectedFruit>().Deselect();
 			}
 			else
 			{
-				SwapHappen = false;
+				FirstFruitSelected = false;
 				SelectedFruit = null;
 				cursor.GetComponent<MarkSelectedFruit>().Deselect();
 			}

@@ -20,7 +20,7 @@ public abstract class GameTest
     {
         Player.Reset();
         // The scripts' own statics start fresh with each run of the game.
-        SwapFruits.SwapHappen = false;
+        SwapFruits.FirstFruitSelected = false;
         Main.reset = false;
         UnityEngine.Random.InitState(0);
         Scenes.Register();
@@ -231,7 +231,7 @@ public class GameTests : GameTest
         Transform first = Fruit(0, 0), second = Fruit(0, 1), cursor = GameObject.Find("/Game/Cursor").transform;
 
         Host.Click("/Game/Grid/00");
-        Assert.True(SwapFruits.SwapHappen);
+        Assert.True(SwapFruits.FirstFruitSelected);
         Assert.Equal(new Vector3(first.position.x, first.position.y, -10f), cursor.position);
         float[] range = HelperTests.Pulse(cursor, 60);
         Assert.InRange(range[0], 0.85f, 0.9f);
@@ -276,17 +276,17 @@ public class GameTests : GameTest
 
         Host.Click("/Game/Grid/00");
         Host.Click("/Game/Grid/22");
-        Assert.False(SwapFruits.SwapHappen);
+        Assert.False(SwapFruits.FirstFruitSelected);
         Host.Click("/Game/Grid/00");
         Host.Click("/Game/Grid/00");
-        Assert.False(SwapFruits.SwapHappen);
+        Assert.False(SwapFruits.FirstFruitSelected);
         Assert.Equal(Vector3.zero, GameObject.Find("/Game/Cursor").transform.position);
         Assert.True(Anihilator.allowSwap);
         Assert.Same(first, Fruit(0, 0));
 
         Anihilator.allowSwap = false;
         Host.Click("/Game/Grid/00");
-        Assert.False(SwapFruits.SwapHappen);
+        Assert.False(SwapFruits.FirstFruitSelected);
     }
 
     [Theory]
